@@ -22,7 +22,7 @@ namespace Welrotec.Core.Display
 		private Dictionary<string,List<Action>> listeners = new Dictionary<string,List<Action>>();
 		public List<DisplayObjectContainer> children { get; } = new List<DisplayObjectContainer>();
 
-		public void addChild(DisplayObjectContainer child,bool keepPosition)
+		public void addChild(DisplayObjectContainer child,bool keepPosition = false)
 		{
 			if(child.parent != null)
 			{

@@ -67,10 +67,17 @@ namespace Welrotec.Core.Events
 	}
 }
 
+// An empty namespace is not written into the library, so each holds one internal marker type.
 namespace Welrotec.Core.Protocol
 {
+	internal class Marker
+	{
+	}
 }
 
 namespace Welrotec.Core.ImageCore
 {
+	internal class Marker
+	{
+	}
 }
