@@ -674,6 +674,7 @@ combConut = 1;
 		{
 			ary_level = LevelData.getLevel(1) as Level;
 		}
+		curLevel = ary_level;
 		level = ary_level.levelNum;
 		level_ad = ary_level.ad;
 		ArrayList tmp_ary_map = ary_level.mapData;
