@@ -2,6 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
+using static Scene;
 
 /// <summary>
 /// The rules that the jobs rest on: link paths, the score setter, the clock and the level data.
@@ -11,7 +12,7 @@ public class RuleTests
 	public RuleTests()
 	{
 		PlayerPrefs.DeleteAll();
-		JobTests.Clean();
+		Clean();
 	}
 	
 	static string Cells(ArrayList path)
@@ -31,24 +32,24 @@ public class RuleTests
 	[Fact]
 	public void IsLinkableGivesTheShortestFreePathOfAtMostThreeSegments()
 	{
-		MainPage page = JobTests.Play(GameConfig.ClassicMode,1,"0..0");
+		MainPage page = Play(GameConfig.ClassicMode,1,"0..0");
 		Assert.Equal("2,1 3,1",Cells(page.isLinkable(1,1,4,1)));
-		page.reset(JobTests.MakeLevel("01",".0"));
+		page.reset(MakeLevel("01",".0"));
 		Assert.Equal("1,2",Cells(page.isLinkable(1,1,2,2)));
-		page.reset(JobTests.MakeLevel("010","222"));
+		page.reset(MakeLevel("010","222"));
 		Assert.Equal("1,0 2,0 3,0",Cells(page.isLinkable(1,1,3,1)));
-		page.reset(JobTests.MakeLevel("111","101","111","0"));
+		page.reset(MakeLevel("111","101","111","0"));
 		Assert.Null(page.isLinkable(2,2,1,4));
 	}
 	
 	[Fact]
 	public void ALowerScoreShowsAtOnceNotBelowZeroAndNoRecordTipWithoutAStoredBest()
 	{
-		MainPage page = JobTests.Play(GameConfig.ClassicMode,1);
+		MainPage page = Play(GameConfig.ClassicMode,1);
 		page.score = 50;
 		Engine.Step(1f);
 		Assert.Equal(50,page.ScoreNum.number);
-		Assert.DoesNotContain("new Record",JobTests.Screen(page));
+		Assert.DoesNotContain("new Record",Screen(page));
 		page.score = 20;
 		Assert.Equal(20,page.ScoreNum.number);
 		page.score = -10;
@@ -59,7 +60,7 @@ public class RuleTests
 	[Fact]
 	public void GameTimerGivesStarsByThirdsCapsAddedTimeAndTimesOutOnce()
 	{
-		GameTimer timer = JobTests.Play(GameConfig.ClassicMode,1).gameTimer;
+		GameTimer timer = Play(GameConfig.ClassicMode,1).gameTimer;
 		timer.start(41f,1f,60f);
 		Assert.Equal(3,timer.getStarNum());
 		timer.subTime(1f);
@@ -69,7 +70,7 @@ public class RuleTests
 		timer.addTime(100f);
 		Assert.Equal(60,timer.getLefTime());
 		timer.subTime(59f);
-		string output = JobTests.Output(() => Engine.Step(5f));
+		string output = Output(() => Engine.Step(5f));
 		Assert.Single(output.Split("[sound " + GameConfig.TimeoutClip + "]")[1..]);
 		Assert.Equal(0,timer.getLefTime());
 	}
@@ -99,9 +100,9 @@ public class RuleTests
 		}
 		Assert.DoesNotContain(-1,levels[levels.Count - 1].mapData.ToArray());
 		
-		MainPage page = JobTests.Play(GameConfig.ClassicMode,9);
+		MainPage page = Play(GameConfig.ClassicMode,9);
 		Assert.Equal(1,page.level);
-		Assert.Equal(24,JobTests.TileCount(page));
+		Assert.Equal(24,TileCount(page));
 		Assert.Equal(59,page.gameTimer.getLefTime());
 	}
 }
