@@ -405,7 +405,7 @@ public class MainPage : PageInterface
 	
 	public void SearchHandle()
 	{
-		if(GameConfig.HINT_NUM > 0)
+		if(GameConfig.HINT_NUM > 0 && _isGame && !isPause)
 		{
 			Sound.PlaySound(GameConfig.HintClip);
 			_isHint = true;

@@ -98,9 +98,16 @@ public class JobTests
 	[Fact]
 	public void HintMarksALinkablePairAndWinsTimeWhileHintsLast()
 	{
+		Program.Start(GameConfig.ClassicMode,1);
+		Click("HintButton");
+		Assert.Equal(2,GameConfig.HINT_NUM);
 		MainPage page = Play(GameConfig.ClassicMode,1,"0.1","1..0");
 		ArrayList pair = page.getLink();
 		int time = page.gameTimer.getLefTime();
+		Click("PausedButton");
+		Click("HintButton");
+		Assert.Equal(time,page.gameTimer.getLefTime());
+		Click("ResumeButton");
 		Click("HintButton");
 		Assert.Equal(1,GameConfig.HINT_NUM);
 		Assert.Equal(time + 2,page.gameTimer.getLefTime());
@@ -126,7 +133,10 @@ public class JobTests
 		MainPage page = Play(GameConfig.ClassicMode,1,"0.1");
 		Assert.Contains("No more moves",Screen(page));
 		int time = page.gameTimer.getLefTime();
-		Engine.Step(1.8f);
+		Engine.Step(1.5f);
+		Click("HintButton");
+		Assert.Equal(2,GameConfig.HINT_NUM);
+		Engine.Step(0.3f);
 		Assert.Equal(2,page.GetTile(page.FindName(1,1)).Type);
 		Assert.Equal(1,page.GetTile(page.FindName(3,1)).Type);
 		Assert.Contains("No more moves",Screen(page));
