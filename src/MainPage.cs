@@ -868,16 +868,16 @@ combConut = 1;
 	
 	bool checkAB(Tile ary_tile1,Tile ary_tile2)
 	{
-		ArrayList is_l;				// the arrayList is linkable
+		ArrayList path;				// the free path between the two tiles, or null
 		float timep = 0;
-		is_l = isLinkable(ary_tile1.xIndex,ary_tile1.yIndex,ary_tile2.xIndex,ary_tile2.yIndex);
-		if(is_l != null)
+		path = isLinkable(ary_tile1.xIndex,ary_tile1.yIndex,ary_tile2.xIndex,ary_tile2.yIndex);
+		if(path != null)
 		{			
 			mapData[ary_tile1.yIndex*xLen + ary_tile1.xIndex] = -1;
 			mapData[ary_tile2.yIndex*xLen + ary_tile2.xIndex] = -1;
 			
-			is_l.Insert(0,new ArrayList(new int[]{ary_tile1.xIndex,ary_tile1.yIndex}));
-			is_l.Insert(is_l.Count,new ArrayList(new int[]{ary_tile2.xIndex,ary_tile2.yIndex}));
+			path.Insert(0,new ArrayList(new int[]{ary_tile1.xIndex,ary_tile1.yIndex}));
+			path.Insert(path.Count,new ArrayList(new int[]{ary_tile2.xIndex,ary_tile2.yIndex}));
 			
 			// Links made within combtimer seconds of the previous one raise the combo. timer == 0
 			// means there was no earlier link, so the combo restarts at 1.
@@ -904,7 +904,7 @@ combConut = 1;
 			// both tiles still score.
 			flyScore(GameConfig.baseAddScore*combConut,ary_tile1.x,ary_tile1.y,true);
 			flyScore(GameConfig.baseAddScore*combConut,ary_tile2.x,ary_tile2.y,false);
-			drawLink(ary_tile1,ary_tile2,is_l);
+			drawLink(ary_tile1,ary_tile2,path);
 			if(combConut >= 2)
 			{
 				ShowComboTip(ary_tile2.x, ary_tile2.y,combConut);
@@ -925,7 +925,7 @@ combConut = 1;
 			}
 			
 		}
-		return is_l != null;
+		return path != null;
 	}
 	void ShowComboTip(float x,float y,int Num)
 	{
@@ -974,9 +974,9 @@ combConut = 1;
 	/// </summary>
 	void drawLink(Tile tileA,Tile tileB,ArrayList path)
 	{
-		int tmp_upOrRight = 0;
+		int angle = 0;
 		int tmp_type = 0;
-		int isEnd = path.Count;
+		int pathLen = path.Count;
 		MovieClip flash;
 		
 		_linkSprite = stage.GetObject().gameObject.AddComponent<DisplayObjectContainer>();
@@ -984,19 +984,19 @@ combConut = 1;
 		
 		if(Get2AryInt(path,0,0) < Get2AryInt(path,1,0))
 		{
-			tmp_upOrRight = 180;
+			angle = 180;
 		}
 		else if(Get2AryInt(path,0,0) > Get2AryInt(path,1,0))
 		{
-			tmp_upOrRight = 0;
+			angle = 0;
 		}
 		else if(Get2AryInt(path,0,1) > Get2AryInt(path,1,1))
 		{
-			tmp_upOrRight = 90;
+			angle = 90;
 		}
 		else if(Get2AryInt(path,0,1) < Get2AryInt(path,1,1))
 		{
-			tmp_upOrRight = 270;
+			angle = 270;
 		}
 		
 		flash = (MovieClip)Instantiate(TileSkin_link[GameConfig.HFLASH2 - 1]);
@@ -1008,60 +1008,60 @@ combConut = 1;
 		flash.x = GameConfig.mapX + Get2AryInt(path,0,0) * tWidth;
 		flash.y = GameConfig.mapY + Get2AryInt(path,0,1) * tHeight;
 		flash.play();
-		turnRotate(flash,tWidth,tHeight,tmp_upOrRight);
+		turnRotate(flash,tWidth,tHeight,angle);
 		
-		if(Get2AryInt(path,isEnd - 1,0) < Get2AryInt(path,isEnd - 2,0))
+		if(Get2AryInt(path,pathLen - 1,0) < Get2AryInt(path,pathLen - 2,0))
 		{
-			tmp_upOrRight = 180;
+			angle = 180;
 		}
-		else if(Get2AryInt(path,isEnd - 1,0) > Get2AryInt(path,isEnd - 2,0))
+		else if(Get2AryInt(path,pathLen - 1,0) > Get2AryInt(path,pathLen - 2,0))
 		{
-			tmp_upOrRight = 0;
+			angle = 0;
 		}
-		else if(Get2AryInt(path,isEnd - 1,1) > Get2AryInt(path,isEnd - 2,1))
+		else if(Get2AryInt(path,pathLen - 1,1) > Get2AryInt(path,pathLen - 2,1))
 		{
-			tmp_upOrRight = 90;
+			angle = 90;
 		}
-		else if(Get2AryInt(path,isEnd - 1,1) < Get2AryInt(path,isEnd - 2,1))
+		else if(Get2AryInt(path,pathLen - 1,1) < Get2AryInt(path,pathLen - 2,1))
 		{
-			tmp_upOrRight = 270;
+			angle = 270;
 		}
 		flash = (MovieClip)Instantiate(TileSkin_link[GameConfig.HFLASH2 - 1]);
 		_linkSprite.addChild(flash,true);
 		flash.init(1,3,false,true);
 		flash.gameObject.renderer.sortingLayerName = "GroundLayer";
 		flash.gameObject.renderer.sortingOrder = 3;
-		flash.x = GameConfig.mapX + Get2AryInt(path,isEnd - 1,0) * tWidth;
-		flash.y = GameConfig.mapY + Get2AryInt(path,isEnd - 1,1) * tHeight;
+		flash.x = GameConfig.mapX + Get2AryInt(path,pathLen - 1,0) * tWidth;
+		flash.y = GameConfig.mapY + Get2AryInt(path,pathLen - 1,1) * tHeight;
 		flash.play();
-		turnRotate(flash,tWidth,tHeight,tmp_upOrRight);
-		for(int i = 1;i < isEnd -1;i++)
+		turnRotate(flash,tWidth,tHeight,angle);
+		for(int i = 1;i < pathLen -1;i++)
 		{
 			tmp_type = 0;
-			ArrayList tmp_var_1 = path[i] as ArrayList;
-			ArrayList tmp_var_2 = path[i - 1] as ArrayList;
-			ArrayList tmp_var_3 = path[i + 1] as ArrayList;
-			if ((int)tmp_var_1[0] == (int)tmp_var_2[0] && (int)tmp_var_1[0] == (int)tmp_var_3[0])
+			ArrayList cur = path[i] as ArrayList;
+			ArrayList prev = path[i - 1] as ArrayList;
+			ArrayList next = path[i + 1] as ArrayList;
+			if ((int)cur[0] == (int)prev[0] && (int)cur[0] == (int)next[0])
 			{
 				tmp_type = GameConfig.VFLASH;
 			}
-			else if ((int)tmp_var_1[1] == (int)tmp_var_2[1] && (int)tmp_var_1[1] == (int)tmp_var_3[1])
+			else if ((int)cur[1] == (int)prev[1] && (int)cur[1] == (int)next[1])
 			{
 				tmp_type = GameConfig.HFLASH;
 			}
-			else if (((int)tmp_var_2[0] < (int)tmp_var_3[0] && (int)tmp_var_2[1] < (int)tmp_var_3[1] && (int)tmp_var_2[0] < (int)tmp_var_1[0]) || ((int)tmp_var_3[0] < (int)tmp_var_2[0] && (int)tmp_var_3[1] < (int)tmp_var_2[1] && (int)tmp_var_3[0] < (int)tmp_var_1[0]))
+			else if (((int)prev[0] < (int)next[0] && (int)prev[1] < (int)next[1] && (int)prev[0] < (int)cur[0]) || ((int)next[0] < (int)prev[0] && (int)next[1] < (int)prev[1] && (int)next[0] < (int)cur[0]))
 			{
 				tmp_type = GameConfig.LDFLASH;
 			}
-			else if (((int)tmp_var_2[0] > (int)tmp_var_3[0] && (int)tmp_var_2[1] < (int)tmp_var_3[1] && (int)tmp_var_2[0] > (int)tmp_var_1[0]) || ((int)tmp_var_3[0] > (int)tmp_var_2[0] && (int)tmp_var_3[1] < (int)tmp_var_2[1] && (int)tmp_var_3[0] > (int)tmp_var_1[0]))
+			else if (((int)prev[0] > (int)next[0] && (int)prev[1] < (int)next[1] && (int)prev[0] > (int)cur[0]) || ((int)next[0] > (int)prev[0] && (int)next[1] < (int)prev[1] && (int)next[0] > (int)cur[0]))
 			{
 				tmp_type = GameConfig.RDFLASH;
 			}
-			else if (((int)tmp_var_2[0] < (int)tmp_var_3[0] && (int)tmp_var_2[1] > (int)tmp_var_3[1] && (int)tmp_var_1[0] > (int)tmp_var_2[0]) || ((int)tmp_var_3[0] < (int)tmp_var_2[0] && (int)tmp_var_3[1] > (int)tmp_var_2[1] && (int)tmp_var_1[0] > (int)tmp_var_3[0]))
+			else if (((int)prev[0] < (int)next[0] && (int)prev[1] > (int)next[1] && (int)cur[0] > (int)prev[0]) || ((int)next[0] < (int)prev[0] && (int)next[1] > (int)prev[1] && (int)cur[0] > (int)next[0]))
 			{
 				tmp_type = GameConfig.LUFLASH;
 			}
-			else if (((int)tmp_var_2[0] > (int)tmp_var_3[0] && (int)tmp_var_2[1] > (int)tmp_var_3[1] && (int)tmp_var_2[0] > (int)tmp_var_1[0]) || ((int)tmp_var_3[0] > (int)tmp_var_2[0] && (int)tmp_var_3[1] > (int)tmp_var_2[1] && (int)tmp_var_3[0] > (int)tmp_var_1[0]))
+			else if (((int)prev[0] > (int)next[0] && (int)prev[1] > (int)next[1] && (int)prev[0] > (int)cur[0]) || ((int)next[0] > (int)prev[0] && (int)next[1] > (int)prev[1] && (int)next[0] > (int)cur[0]))
 			{
 				tmp_type = GameConfig.RUFLASH;
 			}
@@ -1072,8 +1072,8 @@ combConut = 1;
 			flash.init(1,3,false,true);
 			flash.gameObject.renderer.sortingLayerName = "GroundLayer";
 			flash.gameObject.renderer.sortingOrder = 3;
-			flash.x = GameConfig.mapX + (int)tmp_var_1[0] * tWidth;
-			flash.y = GameConfig.mapY + (int)tmp_var_1[1] * tHeight;
+			flash.x = GameConfig.mapX + (int)cur[0] * tWidth;
+			flash.y = GameConfig.mapY + (int)cur[1] * tHeight;
 			
 			// Corner pieces are nudged toward the cell corner so they meet the straight pieces.
 			if (tmp_type == 3)
@@ -1106,24 +1106,24 @@ combConut = 1;
 	/// <summary>
 	/// Rotates an end cap and shifts it 24 pixels toward the side it points from.
 	/// </summary>
-	public void turnRotate(MovieClip ary_1,int ary_2,int ary_3,int ary_4)
+	public void turnRotate(MovieClip flash,int width,int height,int angle)
 	{
-		ary_1.rotation = ary_4;
-		if(ary_4 == 180)
+		flash.rotation = angle;
+		if(angle == 180)
 		{
-			ary_1.x += 24;
+			flash.x += 24;
 		}
-		else if(ary_4 == 0)
+		else if(angle == 0)
 		{
-			ary_1.x -= 24;
+			flash.x -= 24;
 		}
-		else if(ary_4 == 270)
+		else if(angle == 270)
 		{
-			ary_1.y += 24;
+			flash.y += 24;
 		}
-		else if(ary_4 == 90)
+		else if(angle == 90)
 		{
-			ary_1.y -= 24;
+			flash.y -= 24;
 		}
 	}
 	
@@ -1305,26 +1305,26 @@ combConut = 1;
 	/// </summary>
 	public ArrayList getLink()
 	{
-		ArrayList tmp_t;
-		int tmpInt1 = 0;
-		int tmpInt2 = 0;
-		for(int tmpInt = 0; tmpInt < GameConfig.typeNum;tmpInt ++)
+		ArrayList cells;
+		int first = 0;
+		int second = 0;
+		for(int type = 0; type < GameConfig.typeNum;type ++)
 		{
-			tmp_t = getTypeMap(tmpInt);// get the arylist pick the same type Tile
-			if( tmp_t != null)
+			cells = getTypeMap(type);// get the arylist pick the same type Tile
+			if( cells != null)
 			{
-				for(tmpInt1 = 0;tmpInt1 < tmp_t.Count ;tmpInt1++)
+				for(first = 0;first < cells.Count ;first++)
 				{
-					tmpInt2 = tmpInt1 + 1;
-					for(;tmpInt2 < tmp_t.Count;tmpInt2++)
+					second = first + 1;
+					for(;second < cells.Count;second++)
 					{
-						ArrayList tmp_var_2 = isLinkable(Get2AryInt(tmp_t,tmpInt1,0),Get2AryInt(tmp_t,tmpInt1,1),Get2AryInt(tmp_t,tmpInt2,0),Get2AryInt(tmp_t,tmpInt2,1));
-						if(tmp_var_2 != null)
+						ArrayList path = isLinkable(Get2AryInt(cells,first,0),Get2AryInt(cells,first,1),Get2AryInt(cells,second,0),Get2AryInt(cells,second,1));
+						if(path != null)
 						{
-							ArrayList tmp_Ary = new ArrayList();
-							tmp_Ary.Add(tmp_t[tmpInt1]);
-							tmp_Ary.Add(tmp_t[tmpInt2]);
-							return tmp_Ary;
+							ArrayList pair = new ArrayList();
+							pair.Add(cells[first]);
+							pair.Add(cells[second]);
+							return pair;
 						}
 					}
 				}
@@ -1334,13 +1334,13 @@ combConut = 1;
 	}
 	
 	/// <summary>
-	/// Returns the shortest free path between (ary_1,ary_2) and (ary_3,ary_4), or null. Every
+	/// Returns the shortest free path between (x1,y1) and (x2,y2), or null. Every
 	/// candidate has at most three straight segments: across to a turning column or row, along it,
 	/// then across to the target. The border ring of empty cells lets paths run outside the tiles.
 	/// Example: A=(1,1), B=(3,1) through column 1 gives (1,1),(2,1); dropping the start cell leaves
 	/// just (2,1).
 	/// </summary>
-	public ArrayList isLinkable(int ary_1,int ary_2,int ary_3,int ary_4) 
+	public ArrayList isLinkable(int x1,int y1,int x2,int y2) 
 	{
 		ArrayList tmpAry;
 		ArrayList tmpAry2;
@@ -1355,9 +1355,9 @@ combConut = 1;
 			// The three segments: horizontal along A's row to column i, vertical down column i to
 			// B's row, then horizontal to B. AddLine stops before each end, so B itself is never
 			// added.
-			AddLine(tmpAry,ary_1,i,ary_2,false);
-			AddLine(tmpAry,ary_2,ary_4,i,true);
-			AddLine(tmpAry,i,ary_3,ary_4,false);
+			AddLine(tmpAry,x1,i,y1,false);
+			AddLine(tmpAry,y1,y2,i,true);
+			AddLine(tmpAry,i,x2,y2,false);
 			
 			// The first cell is tile A, which is occupied; keeping it would make pathFilter reject
 			// every candidate.
@@ -1373,9 +1373,9 @@ combConut = 1;
 			
 			// The same shape turned sideways: vertical along A's column to row i, horizontal along
 			// row i, then vertical to B's column.
-			AddLine(tmpAry,ary_2,i,ary_1,true);
-			AddLine(tmpAry,ary_1,ary_3,i,false);
-			AddLine(tmpAry,i,ary_4,ary_3,true);
+			AddLine(tmpAry,y1,i,x1,true);
+			AddLine(tmpAry,x1,x2,i,false);
+			AddLine(tmpAry,i,y2,x2,true);
 						
 			tmpAry.RemoveAt(0);
 						
@@ -1414,36 +1414,36 @@ combConut = 1;
 	 /// Keeps only the candidates whose cells are all empty. A single occupied cell discards the
 	 /// whole path.
 	 /// </summary>
-	 private ArrayList pathFilter(ArrayList ary_1)
+	 private ArrayList pathFilter(ArrayList paths)
 	{
-		int tmpIndex_1	= 0;
-		int tmp_num_1;
-		int tmpIndex_2;
+		int pathIndex	= 0;
+		int free;
+		int cellIndex;
 		
 		ArrayList tmpAry = new ArrayList();
-		ArrayList tmpAry_len;
+		ArrayList path;
 		
-		while(tmpIndex_1 < ary_1.Count)
+		while(pathIndex < paths.Count)
 		{
-			tmpAry_len = ary_1[tmpIndex_1]as ArrayList;		//array
-			tmpIndex_2 = 0;			//i
-			tmp_num_1 = 1;			//arr_l[i]  do arr_l[i++]
+			path = paths[pathIndex]as ArrayList;
+			cellIndex = 0;
+			free = 1;
 			
-			while(tmpIndex_2 < tmpAry_len.Count)
+			while(cellIndex < path.Count)
 		    {
 		       // mapData is row-major with xLen columns, so cell (x,y) sits at x + y * xLen.
-		       if((int)mapData[Get2AryInt(tmpAry_len,tmpIndex_2,0) + Get2AryInt(tmpAry_len,tmpIndex_2,1) * xLen] != -1)
+		       if((int)mapData[Get2AryInt(path,cellIndex,0) + Get2AryInt(path,cellIndex,1) * xLen] != -1)
 		       {
-		          tmp_num_1=0;
+		          free=0;
 		          break;
 		       }
-		       tmpIndex_2 ++;
+		       cellIndex ++;
 		    }
-			if(tmp_num_1 == 1) 	//the last path is effect
+			if(free == 1) 	//the last path is effect
 			{
-		    	tmpAry.Add(tmpAry_len);
+		    	tmpAry.Add(path);
 		    }
-		    tmpIndex_1 ++;
+		    pathIndex ++;
 		}
 		return tmpAry;
 	}
@@ -1466,10 +1466,10 @@ combConut = 1;
 		return (int)tmp_Ary[colIndex];
 	}
 	
-	public void Set2AryInt(ArrayList tmpAry,int rowIndex,int colIndex,int str)
+	public void Set2AryInt(ArrayList tmpAry,int rowIndex,int colIndex,int value)
 	{
 		ArrayList tmp_Ary = tmpAry[rowIndex] as ArrayList;
-		tmp_Ary[colIndex] = str;
+		tmp_Ary[colIndex] = value;
 	}
 	
 	/// <summary>
@@ -1487,7 +1487,7 @@ combConut = 1;
 			{
 				if(GetMapXY(i,j) == Type)
 				{
-					if(check1(i,j,Type))
+					if(hasOpenSide(i,j,Type))
 					{
 						tmpAry.Add(new ArrayList(new int[]{i,j}));
 					}
@@ -1502,7 +1502,7 @@ combConut = 1;
 	/// linked, so it is skipped. The border ring is -1 and types here are never -1, so border cells
 	/// are never collected, and an inner cell's neighbours always stay inside the array.
 	/// </summary>
-	bool check1(int i, int j, int k)
+	bool hasOpenSide(int i, int j, int k)
     {
     	if(GetMapXY(i,((j-1))) == -1 || GetMapXY(i,(j - 1)) == k)
     	{
