@@ -1076,22 +1076,22 @@ combConut = 1;
 			flash.y = GameConfig.mapY + (int)cur[1] * tHeight;
 			
 			// Corner pieces are nudged toward the cell corner so they meet the straight pieces.
-			if (tmp_type == 3)
+			if (tmp_type == GameConfig.LUFLASH)
 			{
 				flash.x -= 22;
 				flash.y -= 22;
 			}
-			else if (tmp_type == 4)
+			else if (tmp_type == GameConfig.LDFLASH)
 			{
 				flash.x -= 22;
 				flash.y += 20;
 			}
-			else if (tmp_type == 5)
+			else if (tmp_type == GameConfig.RUFLASH)
 			{
 				flash.x += 22;
 				flash.y -= 20;
 			}
-			else if (tmp_type == 6)
+			else if (tmp_type == GameConfig.RDFLASH)
 			{
 				flash.x += 22;
 				flash.y += 22;
