@@ -59,7 +59,7 @@ public class MainPage : PageInterface
 			}
 			else
 			{
-				int addSpeed = (int)(_score - BeforeScore) / 30;
+				int addSpeed = (_score - BeforeScore) / 30;
 				if(addSpeed < 5)
 				{
 					addSpeed = 5;
@@ -436,8 +436,8 @@ public class MainPage : PageInterface
 		}
 		EffectStarRadius fireObj = (EffectStarRadius)Instantiate(EffectStarRadius_link);
 		addChild(fireObj,true);
-		fireObj.x = (int)(GameConfig.mapX + (int)hintA[0] * tWidth);
-		fireObj.y = (int)(GameConfig.mapY + (int)hintA[1] * tHeight);
+		fireObj.x = GameConfig.mapX + (int)hintA[0] * tWidth;
+		fireObj.y = GameConfig.mapY + (int)hintA[1] * tHeight;
 		fireObj.init();
 		
 		tileObj = GetTile(FindName((int)hintB[0],(int)hintB[1]));
@@ -451,8 +451,8 @@ public class MainPage : PageInterface
 		}
 		fireObj = (EffectStarRadius)Instantiate(EffectStarRadius_link);
 		addChild(fireObj,true);
-		fireObj.x = (int)(GameConfig.mapX + (int)hintB[0] * tWidth);
-		fireObj.y = (int)(GameConfig.mapY + (int)hintB[1] * tHeight);
+		fireObj.x = GameConfig.mapX + (int)hintB[0] * tWidth;
+		fireObj.y = GameConfig.mapY + (int)hintB[1] * tHeight;
 		fireObj.init();
 		
 		gameTimer.addTime(2f);
@@ -462,8 +462,7 @@ public class MainPage : PageInterface
 	{
 		Sound.PlaySound(GameConfig.LevelclearCLip);
 		gameTimer.pause();
-		int lefTTime = gameTimer.getLefTime();
-		int timeScore = lefTTime * GameConfig.baseAddScore;
+		int timeScore = gameTimer.getLefTime() * GameConfig.baseAddScore;
 		score = score + timeScore;
 		tmpScore = timeScore + tmpScore; 
 		int star = 0;
@@ -605,7 +604,7 @@ public class MainPage : PageInterface
 		 highScores = GameData.getInstance().getHighScore(GameData.getInstance().scoreMode_Index);
 		}
 		// Shows the stored best only when one exists.
-		if(highScores != 0 && highScores > 0)
+		if(highScores > 0)
 		{
 			Hashtable para = new Hashtable();
 			para.Add("offY",-14f);
@@ -672,12 +671,11 @@ combConut = 1;
 
 		if(ary_level == null)
 		{
-			ary_level = LevelData.getLevel(1) as Level;
+			ary_level = LevelData.getLevel(1);
 		}
 		curLevel = ary_level;
 		level = ary_level.levelNum;
 		level_ad = ary_level.ad;
-		ArrayList tmp_ary_map = ary_level.mapData;
 		
 		if(selectSprite != null)
 		{
@@ -725,7 +723,7 @@ combConut = 1;
 		bombSprite = stage.GetObject().gameObject.AddComponent<DisplayObjectContainer>();
 		addChild(bombSprite,true);
 		bombSprite.name = "bombSprite";
-		initMap(tmp_ary_map);		
+		initMap(ary_level.mapData);		
 		hideGamePlay();
 		level = curLevel.levelNum;
 	}
@@ -762,8 +760,8 @@ combConut = 1;
 							mapSprite.addChild(tmp_mc,true);
 						//init Tile value
 						tmp_mc.init(tmpT,index,j,tWidth,tHeight);
-						tmp_mc.x = (int)(GameConfig.mapX + index * tmp_mc.tWidth);
-						tmp_mc.y = (int)(GameConfig.mapY + j * tmp_mc.tHeight);
+						tmp_mc.x = GameConfig.mapX + index * tmp_mc.tWidth;
+						tmp_mc.y = GameConfig.mapY + j * tmp_mc.tHeight;
 						tmp_mc.xIndex = index;
 						tmp_mc.yIndex = j;
 						tmp_mc.name = FindName(index,j);
@@ -1267,7 +1265,6 @@ combConut = 1;
 			tmp_gem1.SufferTo(tmp_gem2.x,tmp_gem2.y,tmp_gem2.xIndex,tmp_gem2.yIndex);
 			tmp_gem2.SufferTo(tmp_gem1.x,tmp_gem1.y,tmp_gem1.xIndex,tmp_gem1.yIndex);
 		}
-		tmpArry2 = null;
 	}
 	
 	/// <summary>
@@ -1528,7 +1525,7 @@ combConut = 1;
     /// </summary>
     int GetMapXY(int i,int j)
     {
-    	return (int)(mapData[j * xLen + i] );
+    	return (int)mapData[j * xLen + i];
     }
     //Methods end
     
@@ -1549,7 +1546,7 @@ combConut = 1;
     /// </summary>
     public string FindName(int i,int j)
     {
-    	return "games" + "sY" + i + "X" + j;
+    	return "gamessY" + i + "X" + j;
     }
     
     public int FindI(string Name)
