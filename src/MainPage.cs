@@ -665,9 +665,9 @@ public class MainPage : PageInterface
 	/// </summary>
 	public void reset(Level ary_level)
 	{
-_isGame = false;
-_isHint = false;
-combConut = 1;
+		_isGame = false;
+		_isHint = false;
+		combConut = 1;
 
 		if(ary_level == null)
 		{
@@ -756,8 +756,8 @@ combConut = 1;
 					if(tmpT != -1)
 					{
 						mapData[j * xLen + index] = tmpT; //set real row & col in mapData
-							Tile tmp_mc = (Tile)Instantiate(Tile_link);
-							mapSprite.addChild(tmp_mc,true);
+						Tile tmp_mc = (Tile)Instantiate(Tile_link);
+						mapSprite.addChild(tmp_mc,true);
 						//init Tile value
 						tmp_mc.init(tmpT,index,j,tWidth,tHeight);
 						tmp_mc.x = GameConfig.mapX + index * tmp_mc.tWidth;
