@@ -5,7 +5,7 @@ using Xunit;
 using static Scene;
 
 /// <summary>
-/// The rules that the jobs rest on: link paths, the score setter, the clock and the level data.
+/// The rules that play rests on: link paths, the score setter, the clock and the level data.
 /// </summary>
 public class RuleTests
 {

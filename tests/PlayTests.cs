@@ -4,12 +4,13 @@ using Xunit;
 using static Scene;
 
 /// <summary>
-/// One test a job, through the scene that host/ builds: clicks as the host sends them, and time
-/// through Engine.Step. Each test starts with no stored values and no objects left from another.
+/// One test for each thing the page does, through the scene that host/ builds: clicks as the host
+/// sends them, and time through Engine.Step. Each test starts with no stored values and no objects
+/// left from another.
 /// </summary>
-public class JobTests
+public class PlayTests
 {
-	public JobTests()
+	public PlayTests()
 	{
 		PlayerPrefs.DeleteAll();
 		Clean();
